@@ -488,9 +488,9 @@ namespace UnityEngine
 
 	public class Camera : Component
 	{
-		public float orthographicSize;
+		public float orthographicSize = 5;
 
-		public float fieldOfView;
+		public float fieldOfView = 60;
 
 		public static Camera main => FrameLoop.objects.Where(go => go.tag == "MainCamera").Select(go => go.GetComponent<Camera>()).FirstOrDefault();
 	}

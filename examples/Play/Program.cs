@@ -144,6 +144,13 @@ public static class Program
 			line += " color=" + go.GetComponent<Renderer>().sharedMaterial?.color;
 		}
 
+		Camera camera = go.GetComponent<Camera>();
+
+		if (camera != null)
+		{
+			line += " size=" + camera.orthographicSize + " fov=" + camera.fieldOfView;
+		}
+
 		line += " " + go.GetComponent<Text>()?.text + go.GetComponent<InputField>()?.text + go.GetComponent<ParticleSystem>()?.startLifetime;
 
 		Console.WriteLine(line);
