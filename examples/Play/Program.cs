@@ -7,10 +7,17 @@ using UnityEngine.UI;
 
 public static class Program
 {
-	static string[] mouse = { "enter", "down", "up", "exit" };
+	static string[] mouse = { "Enter", "Down", "Up", "Exit" };
 
 	public static void Main(string[] args)
 	{
+		if (args.Length > 0 && args[0] != "cube" && args[0] != "slide")
+		{
+			Console.WriteLine("unknown scene: " + args[0]);
+
+			return;
+		}
+
 		Load(args.Length > 0 ? args[0] : "cube");
 
 		string line;
@@ -43,7 +50,7 @@ public static class Program
 
 		string command = words.Length > 0 ? words[0] : "";
 
-		int message = Array.IndexOf(mouse, command);
+		int message = Array.FindIndex(mouse, name => name.ToLower() == command);
 
 		if (message >= 0 || command == "click")
 		{
@@ -51,7 +58,7 @@ public static class Program
 
 			foreach (string name in message >= 0 ? new[] { mouse[message] } : mouse)
 			{
-				target.SendMessage("OnMouse" + char.ToUpper(name[0]) + name.Substring(1));
+				target.SendMessage("OnMouse" + name);
 			}
 		}
 		else if (command == "drag")
