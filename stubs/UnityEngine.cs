@@ -222,11 +222,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-
-		public T GetComponent<T>()
-		{
-			return gameObject.GetComponent<T>();
-		}
 	}
 
 	public class MonoBehaviour : Component
