@@ -39,11 +39,7 @@ public class iTween : MonoBehaviour
 
 	public static void RotateTo(GameObject target, Vector3 rotation, float time)
 	{
-		iTween tween = Launch(target, true, rotation, time, EaseType.linear);
-
-		Vector3 turn = rotation - tween.from;
-
-		tween.change = new Vector3(Shortest(turn.x), Shortest(turn.y), Shortest(turn.z));
+		Launch(target, true, rotation, time, EaseType.linear);
 	}
 
 	public static void MoveTo(GameObject target, Hashtable args)
@@ -51,7 +47,7 @@ public class iTween : MonoBehaviour
 		Launch(target, false, (Vector3)args["position"], Convert.ToSingle(args["time"]), args["easeType"] is EaseType easeType ? easeType : EaseType.linear);
 	}
 
-	static iTween Launch(GameObject target, bool rotate, Vector3 end, float time, EaseType easeType)
+	static void Launch(GameObject target, bool rotate, Vector3 end, float time, EaseType easeType)
 	{
 		iTween tween = target.AddComponent<iTween>();
 
@@ -59,7 +55,9 @@ public class iTween : MonoBehaviour
 
 		tween.from = rotate ? target.transform.rotation.eulerAngles : target.transform.position;
 
-		tween.change = end - tween.from;
+		Vector3 change = end - tween.from;
+
+		tween.change = rotate ? new Vector3(Shortest(change.x), Shortest(change.y), Shortest(change.z)) : change;
 
 		tween.end = end;
 
@@ -68,8 +66,6 @@ public class iTween : MonoBehaviour
 		tween.time = time;
 
 		tween.easeType = easeType;
-
-		return tween;
 	}
 
 	static float Shortest(float angle)

@@ -146,9 +146,11 @@ public static class Program
 	{
 		string line = indent + go.name + " active=" + go.activeSelf + " layer=" + go.layer + " position=" + go.transform.position + " rotation=" + go.transform.rotation.eulerAngles;
 
-		if (go.GetComponent<Renderer>() != null)
+		Renderer renderer = go.GetComponent<Renderer>();
+
+		if (renderer != null)
 		{
-			line += " color=" + go.GetComponent<Renderer>().sharedMaterial?.color;
+			line += " color=" + renderer.sharedMaterial?.color;
 		}
 
 		Camera camera = go.GetComponent<Camera>();
