@@ -31,11 +31,11 @@ public class LevelInfos
 		{
 			int levelNumber = int.Parse(nodeList[i].Attributes.GetNamedItem("number").Value);
 			
-			string cell1 = nodeList[i].FirstChild.InnerText;
+			string frontText = nodeList[i].FirstChild.InnerText;
 			
-			string cell2 = nodeList[i].LastChild.InnerText; 
+			string rightText = nodeList[i].LastChild.InnerText; 
 			
-			LevelDoc levelDoc = new LevelDoc(levelNumber,cell1,cell2);
+			LevelDoc levelDoc = new LevelDoc(levelNumber,frontText,rightText);
 			
 			correctValuesForLevels.Add(levelDoc);
 		} 
